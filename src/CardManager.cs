@@ -244,7 +244,7 @@ public class CardManager : MonoBehaviour {
 		// calc income etc
 		// apply any of Card's abilities
 		// for all player cards...
-		foreach (HexCard card in cardsInPlay){
+		foreach (HexCard card in cardsInPlay.ToList()){
 			GameManager.current.ChangeMoney(card, card.income, true); // income alter
 			GameManager.current.ChangeShareValue(card, card.growth); // share value alter
 
