@@ -18,4 +18,8 @@ static class Play
 	public static HexCard At(GameScene scene, int x, int y) {
 		return scene.BoardCards().SingleOrDefault(card => card.x == x && card.y == y);
 	}
+
+	public static string[] ShownCells(GameScene scene) {
+		return scene.LegalCells().Select(cell => cell.x + "," + cell.y).OrderBy(cell => cell).ToArray();
+	}
 }
