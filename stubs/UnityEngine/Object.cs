@@ -168,17 +168,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		private bool isEnabled = true;
-		public bool enabled {
-			get { return isEnabled; }
-			set {
-				bool wasEnabled = isEnabled;
-				isEnabled = value;
-				if (value && !wasEnabled && this is MonoBehaviour && gameObject.activeInHierarchy) {
-					Host.Send(this as MonoBehaviour, "OnEnable");
-				}
-			}
-		}
+		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour
