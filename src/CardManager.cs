@@ -344,6 +344,9 @@ public class CardManager : MonoBehaviour {
     	// Legal cells are computed from the new card, so every occupied card contributes the empty
     	// cells around it.
     	CalcLegalHexes(newCard);
+		// An ability can place a card on a cell that has a legal marker; the marker is taken off
+		// the list, so no later placement or bailout lands on this card.
+		legalHexes.RemoveAll(legalHex => legalHex.GetComponent<HexLegal>().x == x && legalHex.GetComponent<HexLegal>().y == y);
 
 		// Placed cards lose their click handler, so only queue cards can start a placement.
 		Destroy(newCard.GetComponent<PlaceHexButton>());

@@ -69,5 +69,10 @@ public class AbilityTests
 		Play.Card(scene, "Sweat Shop", 26, 25);
 		Assert.Equal("Toxic Waste", Play.At(scene, 24, 26).cardName);
 		Assert.Equal("Turns Left: 23", scene.gameManager.txtTurnsLeft.text);
+
+		// Neither waste cell keeps a legal cell, so no card can be placed over the waste.
+		scene.cardManager.SetCardNameToPlace(Play.At(scene, 26, 25), null);
+		Assert.DoesNotContain("23,25", Play.ShownCells(scene));
+		Assert.DoesNotContain("24,26", Play.ShownCells(scene));
 	}
 }
