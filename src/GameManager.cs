@@ -136,11 +136,12 @@ public class GameManager : MonoBehaviour
     /// Unlike money, the share delta always counts, even when the card is null.
     /// </summary>
     public void ChangeShareValue(HexCard c, float amt) {
+        float oldShareValue = _shareValue;
         _shareValue += amt;
-        share_change += amt;
-        // The clamp runs after share_change is updated, so the shown delta is the unclamped
-        // amount. For example, 0.5 - 1 shows ▼-1 while the price becomes 0.01.
+        // The shown delta is the change after the clamp. For example, 0.5 - 1 shows ▼-0.49 and
+        // the price becomes 0.01.
         _shareValue = Mathf.Max(_shareValue, 0.01f);
+        share_change += _shareValue - oldShareValue;
         if (c != null) {
             if (hexShareChange.ContainsKey(c)) {
                 // The cast truncates toward zero, so 0.5 adds 0 and -1.7 adds -1 to the tile's

@@ -15,11 +15,11 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void HudShowsTheTurnsDeltasOnceAndTheUnclampedShareDrop() {
+	public void HudShowsTheTurnsDeltasOnceAndTheShareDropToItsFloor() {
 		GameScene scene = GameScene.Load();
 		Play.Card(scene, "Sweat Shop", 24, 25); // growth -1 takes the price from 1 to its floor
 		Assert.Equal("Cash: $2m (<color=green>+2</color>)", scene.gameManager.txtCash.text);
-		Assert.Equal("Share Price: $0.01<color=red>▼-1</color>", scene.gameManager.txtShareValue.text);
+		Assert.Equal("Share Price: $0.01<color=red>▼-0.99</color>", scene.gameManager.txtShareValue.text);
 
 		scene.gameManager.UpdateTexts();
 		Assert.Equal("Cash: $2m ", scene.gameManager.txtCash.text);
