@@ -532,7 +532,7 @@ public class CardManager : MonoBehaviour {
 		CreateCard("Legal Team", CardType.Administration, "Office", 15, -2, 3, string.Empty, Foo);
 		CreateCard("Executive Offices", CardType.Administration, "Office", 15, -3, 5, string.Empty, Foo);
 		CreateCard("Corporate Retreat", CardType.Administration, string.Empty, 10, 0, 2, "+1▲ per Adjacent\n[Offshore]",
-			(HexCard c)=>{CA_AdjacentKeyword (c, "Offshore", 0, 2);} 
+			(HexCard c)=>{CA_AdjacentKeyword (c, "Offshore", 0, 1);} 
 		);
 		CreateCard("Tax Shelter", CardType.Administration, "Offshore", 10, 0, 1, "Gain 2 Turns\nBefore Audit",
 			(HexCard c)=>{CA_ChangeTurnsLeft (c, 2);} 
@@ -564,7 +564,7 @@ public class CardManager : MonoBehaviour {
 			(HexCard c)=>{CA_ChangeTurnsLeft (c, 4);} 
 		);
 		CreateCard("Dwarven Mug Factory", CardType.Administration, "Office", 5, 0, 0, "+1¤ per Adjacent \n" + SYM_SALES(),
-			(HexCard c)=>{CA_AdjacentType (c, CardType.Manufacturing, 1, 0);} 
+			(HexCard c)=>{CA_AdjacentType (c, CardType.Sales, 1, 0);} 
 		);
 
 
