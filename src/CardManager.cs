@@ -687,6 +687,7 @@ public class CardManager : MonoBehaviour {
 	}
 	void CA_OneTimeShareValue(HexCard card, float amt){
 		GameManager.current.ChangeShareValue(card, amt);
+		card.cardAbility = null; // applied once, on the card's first turn
 
 	}
 	void CA_ChangeTurnsLeft(HexCard card, int amt){

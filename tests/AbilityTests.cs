@@ -35,6 +35,14 @@ public class AbilityTests
 	}
 
 	[Fact]
+	public void ViralVideoRaisesTheSharePriceOnlyOnce() {
+		GameScene scene = GameScene.Load();
+		Play.Card(scene, "Viral Video", 24, 25);
+		Play.Card(scene, "Meme Team", 26, 25); // growth 1
+		Assert.Equal(12f, GameManager.current.shareValue, 3);
+	}
+
+	[Fact]
 	public void ResearchDeptMakesThreeCardsPlayable() {
 		GameScene scene = GameScene.Load();
 		Play.Card(scene, "Research Dept.", 24, 25);
