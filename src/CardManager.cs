@@ -147,37 +147,37 @@ public class CardManager : MonoBehaviour {
 		// that already touched an earlier card got its marker back then, so this stops duplicate
 		// markers on the same cell.
 		if(GetHexAt(x-1,y) == null && GetNeighbours(x-1,y).Count == 1){
-			GameObject hl = (GameObject)Instantiate(legalHexPrefab, CoordToWorld(x-1, y), Quaternion.identity);
+			GameObject hl = Instantiate(legalHexPrefab, CoordToWorld(x-1, y), Quaternion.identity);
 			hl.GetComponent<HexLegal>().x = x-1;
 			hl.GetComponent<HexLegal>().y = y;
 			legalHexes.Add(hl);
 		}
 		if(GetHexAt(x+1,y) == null && GetNeighbours(x+1,y).Count == 1){
-			GameObject hl = (GameObject)Instantiate(legalHexPrefab, CoordToWorld(x+1, y), Quaternion.identity);
+			GameObject hl = Instantiate(legalHexPrefab, CoordToWorld(x+1, y), Quaternion.identity);
 			hl.GetComponent<HexLegal>().x = x+1;
 			hl.GetComponent<HexLegal>().y = y;
 			legalHexes.Add(hl);
 		}
 		if(GetHexAt(x-1+indent,y+1) == null && GetNeighbours(x-1+indent,y+1).Count == 1){
-			GameObject hl = (GameObject)Instantiate(legalHexPrefab, CoordToWorld(x-1+indent, y + 1), Quaternion.identity);
+			GameObject hl = Instantiate(legalHexPrefab, CoordToWorld(x-1+indent, y + 1), Quaternion.identity);
 			hl.GetComponent<HexLegal>().x = x-1+indent;
 			hl.GetComponent<HexLegal>().y = y+1;
 			legalHexes.Add(hl);
 		}
 		if(GetHexAt(x+indent,y+1) == null && GetNeighbours(x+indent,y+1).Count == 1){
-			GameObject hl = (GameObject)Instantiate(legalHexPrefab, CoordToWorld(x+indent, y + 1), Quaternion.identity);
+			GameObject hl = Instantiate(legalHexPrefab, CoordToWorld(x+indent, y + 1), Quaternion.identity);
 			hl.GetComponent<HexLegal>().x = x+indent;
 			hl.GetComponent<HexLegal>().y = y+1;
 			legalHexes.Add(hl);
 		}
 		if(GetHexAt(x-1+indent,y-1) == null && GetNeighbours(x-1+indent,y-1).Count == 1){
-			GameObject hl = (GameObject)Instantiate(legalHexPrefab, CoordToWorld(x-1+indent, y - 1), Quaternion.identity);
+			GameObject hl = Instantiate(legalHexPrefab, CoordToWorld(x-1+indent, y - 1), Quaternion.identity);
 			hl.GetComponent<HexLegal>().x = x-1+indent;
 			hl.GetComponent<HexLegal>().y = y-1;
 			legalHexes.Add(hl);
 		}
 		if(GetHexAt(x+indent,y-1) == null && GetNeighbours(x+indent,y-1).Count == 1){
-			GameObject hl = (GameObject)Instantiate(legalHexPrefab, CoordToWorld(x+indent, y - 1), Quaternion.identity);
+			GameObject hl = Instantiate(legalHexPrefab, CoordToWorld(x+indent, y - 1), Quaternion.identity);
 			hl.GetComponent<HexLegal>().x = x+indent;
 			hl.GetComponent<HexLegal>().y = y-1;
 			legalHexes.Add(hl);
@@ -313,7 +313,7 @@ public class CardManager : MonoBehaviour {
 
 	// --------- private functions ---------
 	GameObject PlaceCard(HexCard cardPrototype, int x, int y){
-		GameObject newCard = (GameObject)Instantiate(cardPrototype.gameObject, CoordToWorld(x, y), Quaternion.identity);
+		GameObject newCard = Instantiate(cardPrototype.gameObject, CoordToWorld(x, y), Quaternion.identity);
 		newCard.name = cardPrototype.cardName + "_" + x + "_" + y;
 		// Instantiating the prototype does not carry the delegate over, so it is copied from the
 		// prototype by name. Cards whose name is no longer in the dictionary keep whatever the

@@ -74,7 +74,7 @@ public class GameManager : MonoBehaviour
                 // the largest x+y float first, one every 0.1 s.
                 QueuedFloatingText g = queuedFloatingText[queuedFloatingText.Count-1];
                 queuedFloatingText.RemoveAt(queuedFloatingText.Count-1);
-                GameObject f = (GameObject)Instantiate(floatingTextPrefab, CardManager.current.CoordToWorld(g.card.x, g.card.y) + new Vector2(0, -0.4f), Quaternion.identity);
+                GameObject f = Instantiate(floatingTextPrefab, CardManager.current.CoordToWorld(g.card.x, g.card.y) + new Vector2(0, -0.4f), Quaternion.identity);
                 f.GetComponent<FloatingText>().income = g.income;
                 f.GetComponent<FloatingText>().growth = g.growth;
             }
