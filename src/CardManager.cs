@@ -472,7 +472,7 @@ public class CardManager : MonoBehaviour {
 		CreateCard("Mine", CardType.Manufacturing, string.Empty, 8, 0, 0, "+1¤ per Adjacent\n" + SYM_MANU(), 
 			(HexCard c)=>{CA_AdjacentType (c, CardType.Manufacturing, 1, 0); } 
 		);
-		CreateCard("Assembly Plant", CardType.Manufacturing, string.Empty, 3, 1, 0, string.Empty, Foo);
+		CreateCard("Assembly Plant", CardType.Manufacturing, string.Empty, 3, 1, 0, string.Empty, NoAbility);
 		CreateCard("Nuclear Reactor", CardType.Manufacturing, string.Empty, 20, 3, 0, "Spawn Waste Dump\n each turn", CA_SpawnWasteDump);
 		CreateCard("Toxic Waste", CardType.Manufacturing, "Chemical", 0, 1, 0, "-1▼ per\nAdjacent " + SYM_MARK() + SYM_SALES() + SYM_ADMIN(), 
 			(HexCard c)=>{CA_AdjacentType (c, CardType.Marketing, 0, -1); CA_AdjacentType (c, CardType.Sales, 0, -1); CA_AdjacentType (c, CardType.Administration, 0, -1);}
@@ -483,18 +483,18 @@ public class CardManager : MonoBehaviour {
 		CreateCard("Chemical Plant", CardType.Manufacturing, "Chemical", 12, 1, 0, "+1¤ per Adjacent\n[Chemical]",
 			(HexCard c)=>{CA_AdjacentKeyword (c, "Chemical", 1, 0);} 
 		);
-		CreateCard("Pharmaceuticals", CardType.Manufacturing, "Chemical", 8, 1, 0, string.Empty, Foo);
-		CreateCard("Cosmetics Co.", CardType.Manufacturing, "Chemical", 10, 1, 1, string.Empty, Foo);
-		CreateCard("Sweat Shop", CardType.Manufacturing, "Offshore", 0, 1, -1, string.Empty, Foo);
+		CreateCard("Pharmaceuticals", CardType.Manufacturing, "Chemical", 8, 1, 0, string.Empty, NoAbility);
+		CreateCard("Cosmetics Co.", CardType.Manufacturing, "Chemical", 10, 1, 1, string.Empty, NoAbility);
+		CreateCard("Sweat Shop", CardType.Manufacturing, "Offshore", 0, 1, -1, string.Empty, NoAbility);
 
 
-		CreateCard("Social Media Presence", CardType.Marketing, "Internet", 5, -1, 2, string.Empty, Foo);
-		CreateCard("Marketing Firm", CardType.Marketing, string.Empty, 8, -2, 3, string.Empty, Foo);
-		CreateCard("Sports Arena", CardType.Marketing, string.Empty, 10, -3, 5, string.Empty, Foo);
+		CreateCard("Social Media Presence", CardType.Marketing, "Internet", 5, -1, 2, string.Empty, NoAbility);
+		CreateCard("Marketing Firm", CardType.Marketing, string.Empty, 8, -2, 3, string.Empty, NoAbility);
+		CreateCard("Sports Arena", CardType.Marketing, string.Empty, 10, -3, 5, string.Empty, NoAbility);
 		CreateCard("Viral Video", CardType.Marketing, "Internet", 10, 0, 0, "One-time increase\nStock by 10", 
 			(HexCard c)=>{CA_OneTimeShareValue(c, 10);}
 		);
-		CreateCard("Meme Team", CardType.Marketing, "Internet", 3, 0, 1, "Incorrectly Using\nMemes since 2011", Foo);
+		CreateCard("Meme Team", CardType.Marketing, "Internet", 3, 0, 1, "Incorrectly Using\nMemes since 2011", NoAbility);
 		CreateCard("TV Station", CardType.Marketing, string.Empty, 18, -2, 4, "+3¤ per Adjacent\n[Celebrity Endorsement]",
 			(HexCard c)=>{CA_AdjacentNamed (c, "Celebrity Endorsement", 3, 0);} 
 		);
@@ -507,8 +507,8 @@ public class CardManager : MonoBehaviour {
 		CreateCard("Strip Mall", CardType.Sales, string.Empty, 7, 1, 0, "+1¤ per Adjacent\n" + SYM_SALES(),
 			(HexCard c)=>{CA_AdjacentType (c, CardType.Sales, 1, 0);} 
 		);
-		CreateCard("Department Store", CardType.Sales, string.Empty, 12, 3, 0, string.Empty, Foo);
-		CreateCard("Mail-Order Service", CardType.Sales, string.Empty, 3, 1, 0, string.Empty, Foo);
+		CreateCard("Department Store", CardType.Sales, string.Empty, 12, 3, 0, string.Empty, NoAbility);
+		CreateCard("Mail-Order Service", CardType.Sales, string.Empty, 3, 1, 0, string.Empty, NoAbility);
 		CreateCard("e-Commerce Site", CardType.Sales, "Internet", 10, 1, 1, "+1¤ per Adjacent\n[Internet]",
 			(HexCard c)=>{CA_AdjacentKeyword (c, "Internet", 1, 0);} 
 		);
@@ -525,12 +525,12 @@ public class CardManager : MonoBehaviour {
 			(HexCard c)=>{CA_AdjacentType (c, CardType.Manufacturing, 1, 0);} 
 		);
 
-		CreateCard("Headquarters", CardType.Administration, "Office", 0, 1, 0, "Home, Sweet Home.", Foo);
+		CreateCard("Headquarters", CardType.Administration, "Office", 0, 1, 0, "Home, Sweet Home.", NoAbility);
 		CreateCard("Human Resources", CardType.Administration, "Office", 5, -1, 0, "+1▲ for Adjacent\n" + SYM_ADMIN(),
 			(HexCard c)=>{CA_AdjacentType (c, CardType.Administration, 0, 1);} 
 		);
-		CreateCard("Legal Team", CardType.Administration, "Office", 15, -2, 3, string.Empty, Foo);
-		CreateCard("Executive Offices", CardType.Administration, "Office", 15, -3, 5, string.Empty, Foo);
+		CreateCard("Legal Team", CardType.Administration, "Office", 15, -2, 3, string.Empty, NoAbility);
+		CreateCard("Executive Offices", CardType.Administration, "Office", 15, -3, 5, string.Empty, NoAbility);
 		CreateCard("Corporate Retreat", CardType.Administration, string.Empty, 10, 0, 2, "+1▲ per Adjacent\n[Offshore]",
 			(HexCard c)=>{CA_AdjacentKeyword (c, "Offshore", 0, 1);} 
 		);
@@ -558,8 +558,8 @@ public class CardManager : MonoBehaviour {
 		CreateCard("Quality Assurance", CardType.Administration, "Office", 10, 0, 0, "+1¤ per Adjacent\n" + SYM_MANU(),
 			(HexCard c)=>{CA_AdjacentType (c, CardType.Manufacturing, 1, 0);} 
 		);
-		CreateCard("Employee Housing", CardType.Administration, string.Empty, 5, 1, 0, string.Empty, Foo);
-		CreateCard("Government Bailout!", CardType.Administration, string.Empty, -10, 0, -2, "Too big to Fail!", Foo);
+		CreateCard("Employee Housing", CardType.Administration, string.Empty, 5, 1, 0, string.Empty, NoAbility);
+		CreateCard("Government Bailout!", CardType.Administration, string.Empty, -10, 0, -2, "Too big to Fail!", NoAbility);
 		CreateCard("Bribe Senator", CardType.Administration, "Crime", 20, 0, 0, "Gain 4 Turns\nBefore Audit",
 			(HexCard c)=>{CA_ChangeTurnsLeft (c, 4);} 
 		);
@@ -573,7 +573,7 @@ public class CardManager : MonoBehaviour {
 	}
 
 	// --------- card ability delegates ---------
-	public void Foo(HexCard card){
+	public void NoAbility(HexCard card){
 
 	}
 	// adjacent pay/transfer $ based on their type - eg shops pay marketing
