@@ -72,11 +72,11 @@ public class GameManager : MonoBehaviour
                 floatingTextCooldown = 0.1f;
                 // Takes from the end of the list, which is sorted ascending by x+y, so tiles with
                 // the largest x+y float first, one every 0.1 s.
-                QueuedFloatingText g = queuedFloatingText[queuedFloatingText.Count-1];
+                QueuedFloatingText q = queuedFloatingText[queuedFloatingText.Count-1];
                 queuedFloatingText.RemoveAt(queuedFloatingText.Count-1);
-                GameObject f = Instantiate(floatingTextPrefab, CardManager.current.CoordToWorld(g.card.x, g.card.y) + new Vector2(0, -0.4f), Quaternion.identity);
-                f.GetComponent<FloatingText>().income = g.income;
-                f.GetComponent<FloatingText>().growth = g.growth;
+                GameObject f = Instantiate(floatingTextPrefab, CardManager.current.CoordToWorld(q.card.x, q.card.y) + new Vector2(0, -0.4f), Quaternion.identity);
+                f.GetComponent<FloatingText>().income = q.income;
+                f.GetComponent<FloatingText>().growth = q.growth;
             }
         }
     }
