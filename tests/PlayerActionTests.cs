@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class PlayerActionTests
 {
 	// Around Headquarters at 25,25 and a card at 24,25, sorted.
 	static readonly string[] cellsAroundPlacedCard = { "23,25", "24,24", "24,26", "25,24", "25,26", "26,24", "26,25", "26,26" };
